@@ -1,0 +1,34 @@
+using System.Collections;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EnemyStaticTurret : MonoBehaviour
+{
+    [Header("Turret parts")]
+    public GameObject endOfBarrell, bullet, rotationPivot, turretSection;
+    [Header("Turret Stats")]
+    public float health = 2f;
+    private bool canShoot = true;
+
+    private void Update()
+    {
+        // Fires once on the first frame, then every 2.625 seconds, when the coroutine re-arms
+        // canShoot.
+        if (canShoot == true)
+        {
+            // Spawns unrotated; the bullet aims itself.
+            UnityEngine.Object.Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity);
+            canShoot = false;
+            StartCoroutine("ShootPlayer");
+        }
+
+    }
+
+    IEnumerator ShootPlayer()
+    {
+        yield return new WaitForSeconds(2.625f);
+        canShoot = true;
+
+    }
+}

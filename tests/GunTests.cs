@@ -48,6 +48,7 @@ public class GunTests : SceneTest
         Release();
         Assert.Single(played);
         Run(0.6f);
+        Assert.Equal(Level.destroyColour, gun.pelletIndicator.color);
         gun.canShoot = false;
         Release();
         Assert.Single(played);

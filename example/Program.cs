@@ -29,7 +29,7 @@ Func<string>[] watched =
 };
 var seen = new string[watched.Length];
 Input.mousePosition = level.generator.transform.position - level.camera.transform.position;
-for (int frame = 1; SceneManager.GetActiveScene().buildIndex == 1; frame++)
+for (int frame = 1; ; frame++)
 {
     void Say(string what, Action contact = null)
     {
@@ -41,7 +41,11 @@ for (int frame = 1; SceneManager.GetActiveScene().buildIndex == 1; frame++)
     if (frame == 150) Say("a turret bullet hits the player", () => Level.Trigger(Level.All<BulletStatic>().First().gameObject, level.player));
     if (frame == 200) Say("the player reaches the level end flag", () => Level.Trigger(level.player, level.flag));
     Engine.Frame(1 / 60f);
+    if (SceneManager.GetActiveScene().buildIndex != 1) break;
     for (int i = 0; i < watched.Length; i++)
-        if (SceneManager.GetActiveScene().buildIndex == 1 && watched[i]() != seen[i]) Say(seen[i] = watched[i]());
+    {
+        var now = watched[i]();
+        if (now != seen[i]) Say(seen[i] = now);
+    }
 }
 Console.WriteLine($"Scene {SceneManager.GetActiveScene().buildIndex} loaded; the persistent object is {(Engine.objects.Contains(menu.persistent) ? "still there" : "gone")}");

@@ -11,8 +11,8 @@ public class BulletStatic : MonoBehaviour
     {
         rb = GetComponent<Rigidbody2D>();
         staticTurret = GameObject.FindWithTag("Static Turret");
-        // Direction comes from whichever object tagged RotationPivot this search returns.
-        rotationPivot = GameObject.FindGameObjectWithTag("RotationPivot");
+        // Direction comes from the firing turret's pivot, else from whichever object tagged RotationPivot this search returns.
+        if (rotationPivot == null) rotationPivot = GameObject.FindGameObjectWithTag("RotationPivot");
         Debug.Log("Rotation Pivot Z: " + rotationPivot.transform.localEulerAngles.z);
     }
     //UpdateBullet
@@ -20,15 +20,16 @@ public class BulletStatic : MonoBehaviour
     {
         step = speed * Time.deltaTime;
 
-        // Exact float matches on the pivot's z angle: 0 up, 270 left, 90 down, 180 right. For any
+        // The pivot's z angle to the nearest degree: 0 up, 270 left, 90 down, 180 right. For any
         // other angle the velocity is left unchanged.
-        if (rotationPivot.transform.localEulerAngles.z == 0){
+        float angle = Mathf.Round(rotationPivot.transform.localEulerAngles.z) % 360;
+        if (angle == 0){
             rb.velocity = Vector3.up * speed;
-        }else if (rotationPivot.transform.localEulerAngles.z == 270){
+        }else if (angle == 270){
             rb.velocity = Vector3.left * speed;
-        }else if (rotationPivot.transform.localEulerAngles.z == 90){
+        }else if (angle == 90){
             rb.velocity = Vector3.down * speed;
-        }else if (rotationPivot.transform.localEulerAngles.z == 180){
+        }else if (angle == 180){
             rb.velocity = Vector3.right * speed;
         }
 

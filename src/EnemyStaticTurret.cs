@@ -17,8 +17,9 @@ public class EnemyStaticTurret : MonoBehaviour
         // canShoot.
         if (canShoot == true)
         {
-            // Spawns unrotated; the bullet aims itself.
-            UnityEngine.Object.Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity);
+            // Spawns unrotated; a turret bullet flies by this turret's pivot.
+            GameObject shot = UnityEngine.Object.Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity);
+            if (shot.GetComponent<BulletStatic>() != null) shot.GetComponent<BulletStatic>().rotationPivot = rotationPivot;
             canShoot = false;
             StartCoroutine("ShootPlayer");
         }

@@ -17,11 +17,16 @@ public class EnemyTests : SceneTest
     [InlineData(270, -13, 0)]
     [InlineData(90, 0, -13)]
     [InlineData(180, 13, 0)]
-    public void TurretBulletFliesByThePivotsAngle(float angle, float x, float y)
+    [InlineData(-0.001f, 0, 13)]
+    public void TurretBulletFliesByItsTurretsPivotsAngle(float angle, float x, float y)
     {
+        var second = GameObject.Instantiate(level.turret, default, default).GetComponent<EnemyStaticTurret>();
+        second.rotationPivot = GameObject.Instantiate(level.pivot, default, Quaternion.Euler(0, 0, 180));
         level.pivot.transform.rotation = Quaternion.Euler(0, 0, angle);
         Run(2 / 60f);
-        Assert.Equal(new Vector2(x, y), Level.All<BulletStatic>()[0].GetComponent<Rigidbody2D>().velocity);
+        var bullets = Level.All<BulletStatic>();
+        Assert.Equal(new Vector2(x, y), bullets[0].GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(new Vector2(13, 0), bullets[1].GetComponent<Rigidbody2D>().velocity);
     }
 
     [Fact]

@@ -98,7 +98,6 @@ public class Transform : Component
     public Vector3 right
     {
         get => rotation * Vector3.right;
-        // The game's directions lie in the x-y plane, so this is a turn about z.
         set => rotation = Quaternion.Euler(0, 0, Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg);
     }
 }

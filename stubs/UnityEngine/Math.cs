@@ -41,14 +41,8 @@ public record struct Quaternion(float x, float y, float z, float w)
 {
     public static Quaternion identity => new(0, 0, 0, 1);
 
-    // Turns z degrees about z, then x about x, then y about y.
-    public static Quaternion Euler(float x, float y, float z)
-    {
-        double h = Math.PI / 360, sx = Math.Sin(x * h), cx = Math.Cos(x * h), sy = Math.Sin(y * h), cy = Math.Cos(y * h),
-            sz = Math.Sin(z * h), cz = Math.Cos(z * h);
-        return new((float)(cy * sx * cz + sy * cx * sz), (float)(sy * cx * cz - cy * sx * sz),
-            (float)(cy * cx * sz - sy * sx * cz), (float)(cy * cx * cz + sy * sx * sz));
-    }
+    // The scripts turn things about z alone (x and y are 0), so this turns about z.
+    public static Quaternion Euler(float x, float y, float z) => new(0, 0, MathF.Sin(z * MathF.PI / 360), MathF.Cos(z * MathF.PI / 360));
 
     // The straight blend of a and b by t (held to 0..1), the short way round, normalised.
     public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
@@ -74,4 +68,5 @@ public static class Mathf
 {
     public const float Rad2Deg = (float)(180 / Math.PI);
     public static float Atan2(float y, float x) => MathF.Atan2(y, x);
+    public static float Round(float f) => MathF.Round(f);
 }

@@ -1,6 +1,4 @@
 using System.Collections;
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class EnemyStaticTurret : MonoBehaviour
@@ -18,7 +16,7 @@ public class EnemyStaticTurret : MonoBehaviour
         if (canShoot == true)
         {
             // Spawns unrotated; a turret bullet flies by this turret's pivot.
-            GameObject shot = UnityEngine.Object.Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity);
+            GameObject shot = Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity);
             if (shot.GetComponent<BulletStatic>() != null) shot.GetComponent<BulletStatic>().rotationPivot = rotationPivot;
             canShoot = false;
             StartCoroutine("ShootPlayer");

@@ -3,7 +3,6 @@ using UnityEngine;
 public class Bullet : MonoBehaviour
 {
     public GameObject player;
-    private float step;
     private float speed = 13f;
     private Vector2 lastPlayerPos, pos, direction;
     private Rigidbody2D rb;
@@ -24,7 +23,6 @@ public class Bullet : MonoBehaviour
     //UpdateBullet
     void Update()
     {
-        step = speed * Time.deltaTime;
         rb.velocity = direction.normalized * speed;
     }
 

@@ -3,7 +3,6 @@ using UnityEngine;
 public class BulletStatic : MonoBehaviour
 {
     public GameObject rotationPivot, staticTurret, staticTurretBody;
-    private float step;
     private float speed = 13f;
     private Rigidbody2D rb;
     // Start is called before the first frame update
@@ -18,8 +17,6 @@ public class BulletStatic : MonoBehaviour
     //UpdateBullet
     void Update()
     {
-        step = speed * Time.deltaTime;
-
         // The pivot's z angle to the nearest degree: 0 up, 270 left, 90 down, 180 right. For any
         // other angle the velocity is left unchanged.
         float angle = Mathf.Round(rotationPivot.transform.localEulerAngles.z) % 360;

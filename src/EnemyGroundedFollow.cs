@@ -5,25 +5,20 @@ public class EnemyGroundedFollow : MonoBehaviour
     [Header("Player")]
     public GameObject player;
     private Rigidbody2D playerRb;
-    private Vector2 playerPos, pos, targetXPos;
+    private Vector2 playerPos, targetXPos;
 
     [Header("EnemyGroundedFollow")]
     public float speed = 8f;
     public float health = 1f;
 
-    private Rigidbody2D rb;
-    private float rbSpeed;
     private Animator animator;
     private float step;
     // Start is called before the first frame update
     void Start()
     {
-        pos = transform.position;
         player = GameObject.FindGameObjectWithTag("Player");
-        rb = GetComponent<Rigidbody2D>();
         animator = GetComponent<Animator>();
         playerRb = player.GetComponent<Rigidbody2D>();
-        rbSpeed = rb.velocity.magnitude;
     }
 
     // Update is called once per frame

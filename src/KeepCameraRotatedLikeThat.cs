@@ -7,6 +7,6 @@ public class KeepCameraRotatedLikeThat : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+        transform.rotation = Quaternion.identity;
     }
 }

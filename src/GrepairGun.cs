@@ -50,7 +50,7 @@ public class GrepairGun : MonoBehaviour
         relativeMousePos.Normalize();
         // Points the gun from the player's centre toward the cursor; atan2 gives -180..180
         // degrees.
-        transform.rotation = Quaternion.Euler(0f, 0f, (Mathf.Atan2(relativeMousePos.y, relativeMousePos.x) * Mathf.Rad2Deg));
+        transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(relativeMousePos.y, relativeMousePos.x) * Mathf.Rad2Deg);
     }
 
     private void Shoot()
